@@ -120,7 +120,7 @@ namespace UnityEngine
 
     public static class Engine
     {
-        public static IEnumerable<T> Live<T>() where T : Component => GameObject.All.ToArray().SelectMany(g => g.Components.OfType<T>()).Where(c => c.gameObject.activeInHierarchy);
+        internal static IEnumerable<T> Live<T>() where T : Component => GameObject.All.ToArray().SelectMany(g => g.Components.OfType<T>()).Where(c => c.gameObject.activeInHierarchy);
 
         public static void Frame(float length)
         {
