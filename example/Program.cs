@@ -66,6 +66,7 @@ public static class Program
         {
             Vector3 p = g.transform.position;
             Text t = g.GetComponent<Text>();
+            Scrollbar s = g.GetComponent<Scrollbar>();
             if (g.GetComponent<CharacterController>() != null || g.GetComponent<NavMeshAgent>() != null)
             {
                 screen += $" | {g.name} ({p.x:0.#}, {p.y:0.#}, {p.z:0.#})";
@@ -74,9 +75,9 @@ public static class Program
             {
                 screen += $" | \"{t.text}\" alpha {t.color.a:0.##}";
             }
-            if (g.GetComponent<Scrollbar>() != null)
+            if (s != null)
             {
-                screen += $" | {g.name} {g.GetComponent<Scrollbar>().value:0.##}";
+                screen += $" | {g.name} {s.value:0.##}";
             }
         }
         if (screen != Shown)
