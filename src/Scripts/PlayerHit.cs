@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 
 public class PlayerHit : MonoBehaviour
