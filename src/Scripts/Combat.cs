@@ -91,16 +91,14 @@ public class Combat : MonoBehaviour
     }
     public bool EnemyAttack()
     {
-        bool TS = false;
         PlayerHealth-= Random.Range(5, 12);
 
-        return TS;
+        return false;
     }
     public string TrashTalker()
     {
         string TTString = "Trash talk failed";
-        int TRandNum = 0;
-        TRandNum = Random.Range(0, 8);
+        int TRandNum = Random.Range(0, 8);
         switch (TRandNum)
         {
             case 0:
